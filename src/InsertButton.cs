@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class InsertButton : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    /// <summary>
+    /// Button at 15,15, 200 by 200 pixels, labelled Map.
+    /// </summary>
+    void onGUI()
+    {
+        GUI.Button(new Rect(15, 15, 200, 200),"Map");
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class skipTime : MonoBehaviour 
+{
+	private healthAndManaGui healthAndManaGuiScript;
+	// Use this for initialization
+	//**START**
+	void Start () 
+	{
+		healthAndManaGuiScript = GameObject.Find("playerDummy").GetComponent<healthAndManaGui>();
+	}
+	//**END**
+	
+	// Update is called once per frame
+	//**START**
+	void Update () 
+	{	//is button pressed and time is greater than 0
+		if (Input.GetMouseButtonDown(0) == true )
+		{
+            // Clicks are ignored while in tactics.
+            if (guiTexture.HitTest(Input.mousePosition) && !healthAndManaGuiScript.tacticsButtonScript.inTactics)
+            {
+                if (healthAndManaGuiScript.clockTime > 0)
+                {	//skip ahead to the end of the countdown
+                    // Whenever the clock is positive it is set to 5, e.g. 40 becomes 5.
+                    healthAndManaGuiScript.clockTime = 5f;
+                }
+            }
+		}
+	}
+	//**END**
+}
