@@ -15,7 +15,7 @@ public class InsertButton : MonoBehaviour {
     /// <summary>
     /// Button at 15,15, 200 by 200 pixels, labelled Map.
     /// </summary>
-    void onGUI()
+    void OnGUI()
     {
         GUI.Button(new Rect(15, 15, 200, 200),"Map");
     }

@@ -59,7 +59,7 @@ public class monsterStatus : MonoBehaviour {
 			if (!this.animation.IsPlaying("death") &&  !this.animation.IsPlaying("Die") && !this.animation.IsPlaying("idle")){
 				deathTimer = 0.0;
 				isDead=true;
-				transform.animation.Play(moveToPointScript.dieAnim);
+				transform.animation.Play(moveToPointScript ? moveToPointScript.dieAnim : GetComponent<moveMonster>().dieAnim);
 				if(monsterType == "golem"){
 					playerScript.gold+=40;
 				}
