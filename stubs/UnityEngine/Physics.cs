@@ -172,19 +172,21 @@ namespace UnityEngine
             List<(Collider, Collider)> entered = new List<(Collider, Collider)>();
             int n = colliders.Count;
             Vector3[] min = new Vector3[n], max = new Vector3[n];
-            bool[] moving = new bool[n];
+            bool[] moving = new bool[n], ready = new bool[n];
             for (int i = 0; i < n; i++)
             {
                 min[i] = colliders[i].Min;
                 max[i] = colliders[i].Max;
                 moving[i] = colliders[i].GetComponent<Rigidbody>() != null;
+                // An object whose scripts have not started yet comes into contact once they have.
+                ready[i] = Array.TrueForAll(colliders[i].GetComponents<MonoBehaviour>(), script => script.started || !script.enabled);
             }
             for (int i = 0; i < n; i++)
             {
                 for (int j = i + 1; j < n; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (!moving[i] && !moving[j]) continue;
+                    if (!moving[i] && !moving[j] || !ready[i] || !ready[j]) continue;
                     if (!Overlap(min[i], max[i], min[j], max[j], Touching) || a.gameObject == b.gameObject) continue;
                     now.Add((a, b));
                     if (!contacts.Contains((a, b))) entered.Add((a, b));
