@@ -33,14 +33,14 @@ public class Player
                 Engine.Step();
                 break;
             case "tap":
-                Vector3 point = PointOf(word[1]);
+                Vector3 point = PointOf(Name(command));
                 Input.Touch(new Touch(point, TouchPhase.Began, new Vector2(0, 0)));
                 Engine.Step();
                 Input.Touch(new Touch(point, TouchPhase.Ended, new Vector2(0, 0)));
                 Engine.Step();
                 break;
             case "click":
-                Input.Click(PointOf(word[1]));
+                Input.Click(PointOf(Name(command)));
                 Engine.Step();
                 break;
             case "drag":
@@ -63,7 +63,7 @@ public class Player
                 break;
             case "at":
                 Vector3 offset = new Vector3(Number(word[1]), Number(word[2]), Number(word[3])) - GameObject.Find("PlayerBody").transform.position;
-                foreach (string name in Carried) GameObject.Find(name).transform.position += offset;
+                foreach (GameObject go in Engine.Scene) if (Array.IndexOf(Carried, go.name) >= 0) go.transform.position += offset;
                 Engine.Step();
                 break;
             case "wait":
@@ -77,6 +77,12 @@ public class Player
                 return;
         }
         Show();
+    }
+
+    /// <summary>The rest of the line after the command's word, so that names may hold spaces.</summary>
+    static string Name(string command)
+    {
+        return command.Trim().Substring(command.Trim().IndexOf(' ') + 1).Trim();
     }
 
     static float Number(string word)
