@@ -295,7 +295,8 @@ public static class Scenes
         tacticsButton.mainCamera = camera;
 
         // The castle.
-        GameObject nexus = Box("Nexus", new Vector3(5, 2.5f, 5), new Vector3(8, 5, 8), "Nexus");
+        GameObject nexus = Box("Nexus", new Vector3(5, 0, 5), new Vector3(8, 5, 8), "Nexus");
+        nexus.GetComponent<Collider>().center = new Vector3(0, 0.5f, 0);
         castleGraph graph = nexus.AddComponent<castleGraph>();
         graph.sizeOfGrid = 10;
         graph.boom = boom;
