@@ -6,18 +6,16 @@ namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None, Escape }
+    public enum KeyCode { Escape }
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
 
         public Touch(Vector2 position, TouchPhase phase, Vector2 deltaPosition)
         {
-            fingerId = 0;
             this.position = position;
             this.phase = phase;
             this.deltaPosition = deltaPosition;
@@ -52,7 +50,6 @@ namespace UnityEngine
         /// <summary>Host: the touches of the next frame.</summary>
         public static void Touch(params Touch[] touches)
         {
-            for (int i = 0; i < touches.Length; i++) touches[i].fingerId = i;
             frameTouches = touches;
         }
 

@@ -59,11 +59,6 @@ namespace UnityEngine
         {
             return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
-
-        public override string ToString()
-        {
-            return name;
-        }
     }
 
     public class UnityException : Exception

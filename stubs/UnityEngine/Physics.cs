@@ -34,7 +34,6 @@ namespace UnityEngine
     public struct ContactPoint
     {
         public Vector3 point;
-        public Collider thisCollider;
         public Collider otherCollider;
     }
 
@@ -59,8 +58,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-        public float distance;
         public Transform transform { get { return collider.transform; } }
     }
 
@@ -88,8 +85,6 @@ namespace UnityEngine
                 {
                     nearest = t;
                     hitInfo.collider = c;
-                    hitInfo.distance = t;
-                    hitInfo.point = ray.origin + ray.direction * t;
                 }
             }
             return hitInfo.collider != null;
@@ -215,7 +210,7 @@ namespace UnityEngine
             Collision collision = new Collision
             {
                 gameObject = other.gameObject,
-                contacts = new[] { new ContactPoint { point = point, thisCollider = self, otherCollider = other } }
+                contacts = new[] { new ContactPoint { point = point, otherCollider = other } }
             };
             foreach (MonoBehaviour script in self.GetComponents<MonoBehaviour>())
             {
