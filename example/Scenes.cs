@@ -119,21 +119,11 @@ public static class Scenes
         label.AddComponent<ObjectLabel>();
 
         GameObject golem = Prefab(Monster("Golem", 0, 0, 0, "golem", 300, label));
-        moveMonster golemWalk = golem.AddComponent<moveMonster>();
-        golemWalk.speed = 4;
-        golemWalk.runAnim = "run";
-        golemWalk.attackAnim = "attack";
-        golemWalk.dieAnim = "Die";
-        Clips(golem, "run", "attack", "Die");
+        GridWalker(golem, 4, "run", "attack", "Die");
         golem.AddComponent<swordHit>().blood = blood;
 
         GameObject troll = Prefab(Monster("Troll", 0, 0, 0, "Troll", 200, label));
-        moveMonster trollWalk = troll.AddComponent<moveMonster>();
-        trollWalk.speed = 5;
-        trollWalk.runAnim = "Run";
-        trollWalk.attackAnim = "Attack";
-        trollWalk.dieAnim = "death";
-        Clips(troll, "Run", "Attack", "death");
+        GridWalker(troll, 5, "Run", "Attack", "death");
         troll.AddComponent<swordHit>().blood = blood;
 
         GameObject fireball = Prefab(Body("fireball", 0, 0, 0, 0.5f, 0.5f, false));
@@ -395,12 +385,7 @@ public static class Scenes
 
         // The monsters that stand in the scene from the start.
         GameObject boss = Monster("Boss", -45, 0, -45, "Boss1", 500, label);
-        moveMonster bossWalk = boss.AddComponent<moveMonster>();
-        bossWalk.speed = 0.5f;
-        bossWalk.runAnim = "Run";
-        bossWalk.attackAnim = "Attack";
-        bossWalk.dieAnim = "Die";
-        Clips(boss, "Run", "Attack", "Die");
+        GridWalker(boss, 0.5f, "Run", "Attack", "Die");
         for (int i = 1; i <= 4; i++) Sound(boss, "boss" + i, 2);
         boss.AddComponent<gayScript>();
 
@@ -438,6 +423,17 @@ public static class Scenes
         status.maxHp = hp;
         status.prefabTexture = label;
         return monster;
+    }
+
+    /// <summary>A monster that walks the grid, with its three clips.</summary>
+    static void GridWalker(GameObject monster, float speed, string run, string attack, string die)
+    {
+        moveMonster walk = monster.AddComponent<moveMonster>();
+        walk.speed = speed;
+        walk.runAnim = run;
+        walk.attackAnim = attack;
+        walk.dieAnim = die;
+        Clips(monster, run, attack, die);
     }
 
     static GameObject Tower(string name, GameObject projectile, int damage)
