@@ -173,12 +173,12 @@ public static class Scenes
             Box("tile3", new Vector3(25, 0.1f, 25), new Vector3(8, 0.2f, 8), "towerGrid"),
         };
         foreach (GameObject tile in tiles) tile.AddComponent<selectTower>();
-        Thing("Zone1", -40, 0, 40);
-        Thing("Zone2", 0, 0, 45);
-        Thing("Zone3", 40, 0, 40);
-        Thing("Zone4", 45, 0, -5);
-        Thing("Zone5", 40, 0, -40);
-        Thing("Zone6", -40, 0, -40);
+        Thing("Zone1", -40, 0, 80);
+        Thing("Zone2", 0, 0, 80);
+        Thing("Zone3", 40, 0, 80);
+        Thing("Zone4", 80, 0, 40);
+        Thing("Zone5", 80, 0, 0);
+        Thing("Zone6", 80, 0, -40);
         Thing("rainLocation", -100, 0, -85);
 
         // The player.
@@ -388,6 +388,7 @@ public static class Scenes
         GridWalker(boss, 0.5f, "Run", "Attack", "Die");
         for (int i = 1; i <= 4; i++) Sound(boss, "boss" + i, 2);
         boss.AddComponent<gayScript>();
+        boss.AddComponent<swordHit>().blood = blood;
 
         GameObject orc = Monster("Orc", 100, 0, -140, "orc", 200, label);
         orc.GetComponent<Rigidbody>().useGravity = false;
@@ -397,6 +398,7 @@ public static class Scenes
         orcWalk.attackAnim = "punch";
         orcWalk.dieAnim = "death";
         Clips(orc, "run", "punch", "death");
+        orc.AddComponent<swordHit>().blood = blood;
         float[,] loop = { { 100, -120 }, { 120, -120 }, { 140, -120 }, { 160, -120 }, { 160, -100 }, { 160, -80 }, { 140, -80 },
             { 120, -80 }, { 100, -80 }, { 80, -80 }, { 80, -100 }, { 80, -120 }, { 100, -125 } };
         for (int i = 0; i < 13; i++) Thing("waypoint" + (i + 1), loop[i, 0], 0, loop[i, 1]);

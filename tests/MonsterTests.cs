@@ -62,6 +62,30 @@ public class MonsterTests
     }
 
     [Fact]
+    public void EveryMonsterOfTheWaveWalksFromItsZoneToTheNexus()
+    {
+        Game game = new Game();
+        GameObject.Find("Boss").transform.position = new Vector3(-100, 0, -91);
+        string output = game.Run("key f") + game.Run("wait 15");
+        Dictionary<GameObject, float> nearest = new Dictionary<GameObject, float>();
+        for (int step = 0; step < 300; step++)
+        {
+            output += game.Run("wait 0.1");
+            foreach (GameObject monster in GameObject.FindGameObjectsWithTag("enemy"))
+            {
+                float distance = Vector3.Distance(monster.transform.position, new Vector3(5, 0, 5));
+                nearest[monster] = nearest.ContainsKey(monster) ? System.Math.Min(nearest[monster], distance) : distance;
+            }
+        }
+        Assert.DoesNotContain("exception:", output);
+        Assert.Equal(26, nearest.Count);
+        foreach (KeyValuePair<GameObject, float> monster in nearest)
+        {
+            if (monster.Key.name.EndsWith("(Clone)")) Assert.True(monster.Value < 15, monster.Key.name + " stopped " + monster.Value + " from the Nexus");
+        }
+    }
+
+    [Fact]
     public void NextWaveWaitsForTheLastMonsterAndWaveTwoBringsAFourthTrollPerZone()
     {
         Game game = new Game();

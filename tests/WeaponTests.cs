@@ -54,6 +54,26 @@ public class WeaponTests
     }
 
     [Fact]
+    public void SwordHitsTheBossWhichSpeaksItsLinesInTurn()
+    {
+        Game game = new Game();
+        game.Run("wait 1.2");
+        string voice = "";
+        for (int swing = 0; swing < 9; swing++)
+        {
+            string output = game.Run("key e") + game.Run("wait 0.3");
+            Place("Boss", -100, -93);
+            output += game.Run("at -100 0 -96.5");
+            if (swing == 0) output += game.Run("look");
+            output += game.Run("wait 0.1") + game.Run("at -100 0 -100") + game.Run("wait 0.8");
+            if (swing == 0) Assert.Contains("blood(Clone) at (-100.0, 2.5, -93.0) shown", output);
+            Assert.Contains("hpLabel(Clone): " + (450 - 50 * swing) + "  /  500", output);
+            foreach (Match line in Regex.Matches(output, "sound: (boss\\d)")) voice += line.Groups[1].Value + " ";
+        }
+        Assert.Equal("boss1 boss2", voice.Trim());
+    }
+
+    [Fact]
     public void SwordSwingsAreOverOneSecondApartAndTheComboRestartsAfterSixSeconds()
     {
         Game game = new Game();
