@@ -67,13 +67,14 @@ public class MonsterTests
         Game game = new Game();
         GameObject.Find("Boss").transform.position = new Vector3(-100, 0, -91);
         string output = game.Run("key f") + game.Run("wait 15");
+        Vector3 nexus = GameObject.Find("Nexus").transform.position;
         Dictionary<GameObject, float> nearest = new Dictionary<GameObject, float>();
         for (int step = 0; step < 300; step++)
         {
             output += game.Run("wait 0.1");
             foreach (GameObject monster in GameObject.FindGameObjectsWithTag("enemy"))
             {
-                float distance = Vector3.Distance(monster.transform.position, new Vector3(5, 0, 5));
+                float distance = Vector3.Distance(monster.transform.position, nexus);
                 nearest[monster] = nearest.ContainsKey(monster) ? System.Math.Min(nearest[monster], distance) : distance;
             }
         }

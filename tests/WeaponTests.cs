@@ -64,9 +64,8 @@ public class WeaponTests
             string output = game.Run("key e") + game.Run("wait 0.3");
             Place("Boss", -100, -93);
             output += game.Run("at -100 0 -96.5");
-            if (swing == 0) output += game.Run("look");
+            if (swing == 0) Assert.Contains("blood(Clone) at (-100.0, 2.5, -93.0) shown", game.Run("look"));
             output += game.Run("wait 0.1") + game.Run("at -100 0 -100") + game.Run("wait 0.8");
-            if (swing == 0) Assert.Contains("blood(Clone) at (-100.0, 2.5, -93.0) shown", output);
             Assert.Contains("hpLabel(Clone): " + (450 - 50 * swing) + "  /  500", output);
             foreach (Match line in Regex.Matches(output, "sound: (boss\\d)")) voice += line.Groups[1].Value + " ";
         }
