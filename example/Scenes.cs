@@ -123,7 +123,7 @@ public static class Scenes
         golem.AddComponent<swordHit>().blood = blood;
 
         GameObject troll = Prefab(Monster("Troll", 0, 0, 0, "Troll", 200, label));
-        GridWalker(troll, 5, "Run", "Attack", "death");
+        GridWalker(troll, 5, "Run", "Attack_01", "death");
         troll.AddComponent<swordHit>().blood = blood;
 
         GameObject fireball = Prefab(Body("fireball", 0, 0, 0, 0.5f, 0.5f, false));
@@ -140,7 +140,10 @@ public static class Scenes
 
         GameObject rain = Prefab(Body("rain", 0, 0, 0, 2, 1, true));
         rain.AddComponent<ConstantForce>();
-        rain.AddComponent<arrowRainFall>().boom = boom;
+        // The rain's explosion stays until the arrow removes both.
+        GameObject rainBoom = Prefab(Thing("rainBoom", 0, 0, 0));
+        rainBoom.AddComponent<Renderer>();
+        rain.AddComponent<arrowRainFall>().boom = rainBoom;
 
         GameObject arrowShot = Prefab(Thing("arrowProjectile", 0, 0, 0, "arrow"));
         arrowShot.AddComponent<Renderer>();

@@ -58,7 +58,7 @@ public class WaveManager : MonoBehaviour {
                 healthAndManaGuiScript.clockTime = healthAndManaGuiScript.RestTime;
                 ClockWasSet = true;
             }
-            if (waveNumber <= MaxWave && healthAndManaGuiScript.clockTime < 0 && !firstWave)
+            if (waveNumber < MaxWave && healthAndManaGuiScript.clockTime < 0 && !firstWave)
             { waveNumber++;  
                 spawnWave();
                 ClockWasSet = false;}

@@ -65,7 +65,7 @@ public class arrowRainFall : MonoBehaviour
         // collider does.
         if (other.gameObject.tag == "Terrain" || other.gameObject.name.StartsWith("floor") || other.gameObject.tag == "ioc" || arrowFallBounce)
         {
-            rigidbody.active = false;
+            rigidbody.isKinematic = true;
             arrowFallBounce = false;
             clone = Instantiate(boom, pos, transform.rotation) as GameObject;
             megaScript.boom.audio.Play();

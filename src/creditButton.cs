@@ -70,6 +70,7 @@ public class creditButton : MonoBehaviour {
 				inCredit = false;
 				timer = 0;
 				startTimer = false;
+				startTimer2 = true;
 				return;
 			}
 			if(inCredit == false){

@@ -8,7 +8,7 @@ public class moveGlobe : MonoBehaviour {
 	Vector3 vec;
 	
 	void Start () {
-		Vector3 midP = transform.position;
+		beforePosition = transform.position;
 	}
 	
 	// Update is called once per frame
@@ -16,8 +16,8 @@ public class moveGlobe : MonoBehaviour {
 		foreach (Touch touch in Input.touches) {
 			if (guiTexture.HitTest(touch.position) && touch.phase != TouchPhase.Ended )	
 			{
-				Vector3 newPosition = Camera.main.ScreenToWorldPoint(touch.position);
-				// The dragged control keeps the depth stored from its last mouse move.
+				Vector3 newPosition = Camera.main.ScreenToViewportPoint(touch.position);
+				// The dragged control keeps the depth stored at start or at its last mouse click.
 				newPosition.z=beforePosition.z;
 				this.transform.position = newPosition;
 				
@@ -27,7 +27,7 @@ public class moveGlobe : MonoBehaviour {
 		
 		if (Input.GetMouseButtonDown(0) && guiTexture.HitTest(Input.mousePosition))
 		{
-			touchDeltaPosition = Input.mousePosition;
+			touchDeltaPosition = Camera.main.ScreenToViewportPoint(Input.mousePosition);
 			deltaX=touchDeltaPosition.x - beforePosition.x;
 			deltaY=touchDeltaPosition.y - beforePosition.y;
 			vec.x=deltaX;
@@ -48,7 +48,7 @@ public class moveGlobe : MonoBehaviour {
 			// the pointer, scaled by 10 and the frame time.
 			vec.x=(float)0.01*a;
 			vec.y=(float)0.01*b;
-			vec.z=beforePosition.z;
+			vec.z=0;
 			this.transform.Translate(vec*10*Time.deltaTime);
 			beforePosition=transform.position;
 			

@@ -381,7 +381,7 @@ public class moveMonster : MonoBehaviour {
                     }
 
                     //troll attack
-                    if (transform.animation.IsPlaying("Attack") == true && attackTimer > 0.6)
+                    if (transform.animation.IsPlaying("Attack_01") == true && attackTimer > 0.6)
                     {
                         if (!didHit)
                         {
@@ -489,7 +489,7 @@ public class moveMonster : MonoBehaviour {
                 }
 
                 //troll attack
-                if (transform.animation.IsPlaying("Attack") == true && attackTimer > 0.6)
+                if (transform.animation.IsPlaying("Attack_01") == true && attackTimer > 0.6)
                 {
                     if (!didHit)
                     {

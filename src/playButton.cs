@@ -34,7 +34,7 @@ public class playButton : MonoBehaviour
             {
                 if (guiTexture.HitTest(touch.position))
                 {
-                    if (touch.phase != TouchPhase.Ended)
+                    if (touch.phase != TouchPhase.Ended && !play)
                     {
                         play = true;
                         audio.Play();

@@ -307,7 +307,7 @@ public class tacticsView : MonoBehaviour {
 			if(healthAndManaGuiScript.gold < int.Parse(orcPrice.guiText.text))
 			{
 				// Tints the button red while gold is below the tower's price.
-				orcButton.guiTexture.color = new Color(255,0,0);
+				orcButton.guiTexture.color = new Color(1,0,0);
 			}
 			else
 			{
@@ -315,7 +315,7 @@ public class tacticsView : MonoBehaviour {
 			}
 			if(healthAndManaGuiScript.gold < int.Parse(magicPrice.guiText.text))
 			{
-				magicButton.guiTexture.color = new Color(255,0,0);
+				magicButton.guiTexture.color = new Color(1,0,0);
 			}
 			else
 			{
@@ -323,7 +323,7 @@ public class tacticsView : MonoBehaviour {
 			}
 			if(healthAndManaGuiScript.gold < int.Parse(arrowPrice.guiText.text))
 			{
-				arrowButton.guiTexture.color = new Color(255,0,0);
+				arrowButton.guiTexture.color = new Color(1,0,0);
 			}
 			else
 			{

@@ -59,24 +59,24 @@ public class towerAttack : MonoBehaviour {
 		if(prevSpeedLevel != speedLevel)
 		{
 			//apply upgrade modifiers for speed
+			// Each change takes 0.3 per level gained. E.g. 3.5 at level 0 becomes 3.2 at level 1,
+			// then 2.9 at level 2.
+			fireRate = fireRate - ((speedLevel - prevSpeedLevel) * 0.3f);
 			prevSpeedLevel = speedLevel;
-			// Each change subtracts the new level times 0.3 from the current value, so the cuts
-			// add up. E.g. 3.5 at level 0 becomes 3.2 at level 1, then 2.6 at level 2.
-			fireRate = fireRate - (speedLevel * 0.3f);
 		}
 		//see if level has changed
 		if(prevRangeLevel != rangeLevel)
 		{
-			prevRangeLevel = rangeLevel;
 			//apply upgrade modifiers for range
-			attackRange = attackRange + (rangeLevel * 1000);
+			attackRange = attackRange + ((rangeLevel - prevRangeLevel) * 1000);
+			prevRangeLevel = rangeLevel;
 		}
 		//see if level has changed
 		if(prevDamageLevel != damageLevel)
 		{
-			prevDamageLevel = damageLevel;
 			//apply upgrade modifiers for damage
-			damage= damage + (damageLevel * 10);
+			damage= damage + ((damageLevel - prevDamageLevel) * 10);
+			prevDamageLevel = damageLevel;
 		}
 		timer += Time.deltaTime;
 

@@ -170,12 +170,17 @@ public class MenuAndHudTests
     }
 
     [Fact]
-    public void GlobeClickStepsItTowardThePointer()
+    public void GlobeClickStepsItTowardThePointerAndADragCarriesIt()
     {
         Game game = new Game();
-        game.Run("click globe");
+        Input.Click(new Vector3(60, 300, 0));
+        game.Run("wait 0.04");
         Vector3 position = GameObject.Find("globe").transform.position;
-        Assert.True(position.x > 0.1f && position.y > 0.6f);
+        Assert.True(position.x < 0.1f && position.y > 0.6f);
+
+        game.Run("drag 80 288 10 -6");
+        position = GameObject.Find("globe").transform.position;
+        Assert.Equal(new Vector3(90f / 800, 282f / 480, 0), position);
     }
 
     [Fact]

@@ -173,6 +173,27 @@ public class MonsterTests
     }
 
     [Fact]
+    public void TrollAndBossLandEveryHitOfTheirSwingsOnThePlayerAndAtTheNexus()
+    {
+        Game game = new Game();
+        Game.Hud.hpRegPerSec = 0;
+        Object.Instantiate(Game.Get<WaveManager>("Nexus").Troll, new Vector3(-100, 0, -95), Quaternion.identity);
+        game.Run("wait 1");
+        Assert.Equal(1970, Game.Hud.curHP);
+        game.Run("at -45 0 -49");
+        game.Run("wait 1");
+        Assert.Equal(1870, Game.Hud.curHP);
+        game.Run("wait 0.5");
+        Assert.Equal(1720, Game.Hud.curHP);
+
+        game.Run("at -150 0 -150");
+        GameObject.Find("Boss").GetComponent<moveMonster>().speed = 4;
+        for (int step = 0; step < 400 && Game.Hud.curHP == 1720; step++) game.Run("wait 0.1");
+        game.Run("wait 0.7");
+        Assert.Equal(1470, Game.Hud.curHP);
+    }
+
+    [Fact]
     public void OrcWalksFromWaypointOneOnAndChasesThePlayerWithinTwenty()
     {
         Game game = new Game();

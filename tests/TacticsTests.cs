@@ -73,8 +73,8 @@ public class TacticsTests
         Assert.Contains("orcPrice: 150", screen);
         Assert.Equal(Color.green, tile.renderer.material.color);
         screen = game.Run("wait 0.5");
-        Assert.Contains("[magicTowerButton] magicTowerTexture  [RGBA(255, 0, 0, 1)]", screen);
-        Assert.Contains("[orcTowerButton] orcTowerTexture  [RGBA(255, 0, 0, 1)]", screen);
+        Assert.Contains("[magicTowerButton] magicTowerTexture  [RGBA(1, 0, 0, 1)]", screen);
+        Assert.Contains("[orcTowerButton] orcTowerTexture  [RGBA(1, 0, 0, 1)]", screen);
         Assert.DoesNotContain("[arrowTowerButton] arrowTowerTexture  [", screen);
 
         game.Run("click arrowTowerButton");
@@ -205,13 +205,16 @@ public class TacticsTests
 
         Game.Hud.gold = 1000;
         game.Run("click tile1");
-        game.Run("click starDamage1");
-        game.Run("click starRange1");
-        game.Run("click starSpeed1");
-        Assert.Equal(30, tower.damage);
-        Assert.Equal(2600, tower.attackRange);
-        Assert.Equal(1.7f, tower.fireRate, 3);
+        for (int level = 1; level <= 2; level++)
+        {
+            game.Run("click starDamage" + level);
+            game.Run("click starRange" + level);
+            game.Run("click starSpeed" + level);
+            Assert.Equal(20 + 10 * level, tower.damage);
+            Assert.Equal(1600 + 1000 * level, tower.attackRange);
+            Assert.Equal(2 - 0.3f * level, tower.fireRate, 3);
+        }
         game.Run("wait 3.5");
-        Assert.Equal(470, boss.currentHP);
+        Assert.Equal(460, boss.currentHP);
     }
 }

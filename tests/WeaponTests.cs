@@ -191,6 +191,10 @@ public class WeaponTests
         Assert.Equal(1200, Game.Hud.curMana);
         Assert.Equal(200, Hp(boss));
         Assert.Equal(200, Hp(orc));
+        Assert.NotNull(GameObject.Find("rainBoom(Clone)"));
+        game.Run("wait 5");
+        Assert.Null(GameObject.Find("rainBoom(Clone)"));
+        Assert.Null(GameObject.Find("rain(Clone)"));
     }
 
     [Fact]

@@ -175,9 +175,6 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-        /// <summary>The old shortcut for the object's active state.</summary>
-        public bool active { get { return gameObject.activeInHierarchy; } set { gameObject.SetActive(value); } }
-
         public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
         public GUIText guiText { get { return GetComponent<GUIText>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }

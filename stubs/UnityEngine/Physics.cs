@@ -23,6 +23,8 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool useGravity = true;
+        /// <summary>A kinematic body is not moved by gravity or forces, and meets no static collider.</summary>
+        public bool isKinematic;
         internal Vector3 velocity;
     }
 
@@ -136,7 +138,7 @@ namespace UnityEngine
             foreach (Collider c in colliders)
             {
                 Rigidbody body = c.GetComponent<Rigidbody>();
-                if (body == null || !c.gameObject.activeInHierarchy) continue;
+                if (body == null || body.isKinematic || !c.gameObject.activeInHierarchy) continue;
                 if (body.useGravity) body.velocity.y -= Gravity * dt;
                 ConstantForce push = c.GetComponent<ConstantForce>();
                 if (push != null && push.enabled) body.velocity += push.force * dt;
@@ -172,7 +174,7 @@ namespace UnityEngine
             {
                 min[i] = colliders[i].Min;
                 max[i] = colliders[i].Max;
-                moving[i] = colliders[i].GetComponent<Rigidbody>() != null;
+                moving[i] = colliders[i].GetComponent<Rigidbody>() != null && !colliders[i].GetComponent<Rigidbody>().isKinematic;
                 // An object whose scripts have not started yet comes into contact once they have.
                 ready[i] = Array.TrueForAll(colliders[i].GetComponents<MonoBehaviour>(), script => script.started || !script.enabled);
             }

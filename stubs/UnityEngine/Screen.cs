@@ -80,12 +80,17 @@ namespace UnityEngine
         Vector3 Up { get { return transform.rotation * Vector3.up; } }
         float HalfWidth { get { return orthographicSize * Screen.width / Screen.height; } }
 
-        public Vector3 ScreenToWorldPoint(Vector3 position)
+        Vector3 ScreenToWorldPoint(Vector3 position)
         {
             return transform.position
                 + Right * ((position.x / Screen.width - 0.5f) * 2 * HalfWidth)
                 + Up * ((position.y / Screen.height - 0.5f) * 2 * orthographicSize)
                 + transform.forward * position.z;
+        }
+
+        public Vector3 ScreenToViewportPoint(Vector3 position)
+        {
+            return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
         }
 
         public Ray ScreenPointToRay(Vector3 position)
