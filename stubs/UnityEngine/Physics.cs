@@ -174,7 +174,8 @@ namespace UnityEngine
             {
                 min[i] = colliders[i].Min;
                 max[i] = colliders[i].Max;
-                moving[i] = colliders[i].GetComponent<Rigidbody>() != null && !colliders[i].GetComponent<Rigidbody>().isKinematic;
+                Rigidbody body = colliders[i].GetComponent<Rigidbody>();
+                moving[i] = body != null && !body.isKinematic;
                 // An object whose scripts have not started yet comes into contact once they have.
                 ready[i] = Array.TrueForAll(colliders[i].GetComponents<MonoBehaviour>(), script => script.started || !script.enabled);
             }
