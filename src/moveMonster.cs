@@ -65,7 +65,6 @@ public class moveMonster : MonoBehaviour {
     int TROLL_ATTACK = 30;
     int BOSS1_ATTACK = 150;
     // Use this for initialization
-    //**START**
     void Start () {
 
         //grabbing scripts
@@ -98,17 +97,14 @@ public class moveMonster : MonoBehaviour {
         randPos.z += Random.Range(-5f, 5f);
 
 	}
-	//**END**
 	
 	
 	
-	//**START UPDATE**
 	/*******************************************
 	Monster "AI"- Otherwise known as simply 
 	following a path and falling and falling and
 	falling and then staying on the ground.
 	********************************************/
-    //**START**
 	void Update () {
 
         //stop monster if he's dead
@@ -511,11 +507,9 @@ public class moveMonster : MonoBehaviour {
 
 
 	}
-    //**END**
 	
 	
 	
-    //**START**
     void calcCurrentTile()
     {
         //playerOnMap.transform.position.x gives us which index i (1st index of the array)
@@ -525,7 +519,6 @@ public class moveMonster : MonoBehaviour {
         // just outside, between -1 and 0, also give 0.
         jIndex = (int)(((transform.position.z - topBound) / (BottomBound - topBound)) * (sizeOfGrid-1)); //f(topBound) = 0, f(bottomBound) = sizeOfGrid-1
     }
-    //**END**
 
 
     //destroy when dead
@@ -544,7 +537,6 @@ public class moveMonster : MonoBehaviour {
 
 	}
 
-    //**START**
     void findBackTile()
     {
         // Nearness is measured in grid indices, not world units. Only unblocked tiles on the floor
@@ -570,7 +562,6 @@ public class moveMonster : MonoBehaviour {
             }
         }
     }
-    //**END**
 
 
 

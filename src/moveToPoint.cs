@@ -48,7 +48,6 @@ public class moveToPoint : MonoBehaviour {
     int GOLEM_ATTACK = 50;
     int TROLL_ATTACK = 30;
     // Use this for initialization
-	//**START**
 	void Start () {
 		
         //variables 
@@ -78,10 +77,8 @@ public class moveToPoint : MonoBehaviour {
 		playerStatusScript = Player.GetComponent<playerStatus>();
 		healthAndManaGuiScript = GameObject.Find("playerDummy").GetComponent<healthAndManaGui>();
 	}
-	//**END**
 	
 	// Update is called once per frame
-	//**START**
 	void Update () {
 
         //is the monster dead
@@ -258,11 +255,9 @@ public class moveToPoint : MonoBehaviour {
 			needResched = true;
 		}
 	}
-	//**END**
 	
 	// destroy monster
 	
-	//**START**
 	void OnDestroy()
 	{
 		if (followPlayer)
@@ -272,7 +267,6 @@ public class moveToPoint : MonoBehaviour {
 		}
 	
 	}
-	//**END**
 
 	
 }

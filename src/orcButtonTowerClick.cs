@@ -12,14 +12,11 @@ public class orcButtonTowerClick : MonoBehaviour
     public bool wasCanceled = false;
 
 	// Use this for initialization
-	//**START**
 	void Start () 
 	{
 	}
-	//**END**
 
 	// Update is called once per frame
-	//**START**
 	void Update ()
 	{
         foreach (Touch touch in Input.touches)
@@ -40,9 +37,7 @@ public class orcButtonTowerClick : MonoBehaviour
 		
 	
 	}
-	//**END**
 
-    //**START**
    void OnMouseDown()
    {
        if (!wasCanceled)
@@ -50,5 +45,4 @@ public class orcButtonTowerClick : MonoBehaviour
            wasCanceled = true;
        }
    }
-    //**END**
 }

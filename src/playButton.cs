@@ -13,7 +13,6 @@ public class playButton : MonoBehaviour
     public bool enable;
 	
 	// Use this for initialization
-	//**START**
 	void Start ()
 	{
 		timer = 0;
@@ -22,10 +21,8 @@ public class playButton : MonoBehaviour
 		volume = music.volume;
         enable = true;
     }
-	//**END**
 
 	// Update is called once per frame
-	//**START**
 	void Update ()
 	{
         if (enable)
@@ -69,5 +66,4 @@ public class playButton : MonoBehaviour
             }
         }
 	}
-	//**END**
 }

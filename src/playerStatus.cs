@@ -10,16 +10,12 @@ public class playerStatus : MonoBehaviour
 	public int maxMonstersAttacking;
 	
 	// Use this for initialization
-	//**START**
 	void Start () 
 	{
 	}
-	//**END**
 	
 	// Update is called once per frame
-	//**START**
 	void Update ()
 	{
 	}
-	//**END**
 }

@@ -9,17 +9,14 @@ public class runeSong : MonoBehaviour
 	private healthAndManaGui healthAndManaGuiScript;
     GameObject EternalLight;
 	// Use this for initialization
-	//**START**
 	void Start ()
 	{
 		healthAndManaGuiScript = GameObject.Find("playerDummy").GetComponent<healthAndManaGui>();
         EternalLight = GameObject.Find("Eternal Light1");
         EternalLight.SetActive(false);
 	}
-	//**END**
 
 	// Update is called once per frame
-	//**START**
 	void Update ()
 	{
         if (finished)
@@ -54,7 +51,6 @@ public class runeSong : MonoBehaviour
         }
 			
 	}
-	//**END**
 
 
 	void GivePrize()

@@ -4,20 +4,15 @@ public class selectTower_old : MonoBehaviour {
 
 	public AudioSource sfx1;
 	// Use this for initialization
-	//**START**
 	void Start () {
 		sfx1 = GameObject.Find("Ding").audio;
 	}
-	//**END**
 	
 	// Update is called once per frame
-	//**START**
 	void Update () {
 		TapSelect();
 	}
-	//**END**
 	
-	//**START**
 	void TapSelect()
 	{
 	 foreach(Touch myTouch in Input.touches){
@@ -36,14 +31,11 @@ public class selectTower_old : MonoBehaviour {
 	    }
 	  }
 	}
-	//**END**
 	
 	// Function to Test Raycast
-	//**START**
 	public void Selected()
 	{ 
 	print("44444");
 	sfx1.Play();
 	}
-	//**END**
 }

@@ -12,15 +12,12 @@ public class shotBolt : MonoBehaviour
 	
 	private healthAndManaGui healthAndManaGuiScript;
 	// Use this for initialization
-	//**START**
 	void Start () 
 	{
 		healthAndManaGuiScript = GameObject.Find("playerDummy").GetComponent<healthAndManaGui>();
 	}
-	//**END**
 	
 	// Update is called once per frame
-	//**START**
 	void Update ()
 	{
 		timer += Time.deltaTime;
@@ -43,7 +40,6 @@ public class shotBolt : MonoBehaviour
 		
 		
 	}
-	//**END**
 
 	
 	void OnCollisionEnter(Collision collision) 
@@ -58,5 +54,4 @@ public class shotBolt : MonoBehaviour
 		Destroy(gameObject);
 		
 	}
-//**END**
 }

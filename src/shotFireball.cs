@@ -9,15 +9,12 @@ public class shotFireball : MonoBehaviour {
     public int manaCost;
 	private healthAndManaGui healthAndManaGuiScript;
 	// Use this for initialization
-	//**START**
 	void Start () 
 	{
 		healthAndManaGuiScript = GameObject.Find("playerDummy").GetComponent<healthAndManaGui>();
 	}
-	//**END**
 	
 	// Update is called once per frame
-	//**START**
 	void Update ()
 	{
 		if(Input.GetKeyDown("f"))
@@ -25,9 +22,7 @@ public class shotFireball : MonoBehaviour {
 			fire();	
 			}
 	}
-	//**END**
 	
-	//**START**
 	public void fire ()
 {
         // Mana equal to the cost is enough. Mana is paid before the fireball spawns.
@@ -44,5 +39,4 @@ public class shotFireball : MonoBehaviour {
             clone.transform.LookAt(target.transform.position);
 	}
 }
-//**END**
 }

@@ -11,17 +11,14 @@ public class showBook : MonoBehaviour
 	Ray ray;
 	RaycastHit hit;
 	// Use this for initialization
-	//**START**
 	void Start () 
 	{
 		brScript = GameObject.Find("point1").GetComponent<bookRiddle>();
 		// Proximity is checked every 0.5 s after a 2-second delay.
 		InvokeRepeating("checkNearBook", 2.00f, 0.5f);
 	}
-	//**END**
 	
 	// Update is called once per frame
-	//**START**
 	void Update () 
 	{
 		if (brScript.alreadyUsed == true)
@@ -40,9 +37,7 @@ public class showBook : MonoBehaviour
 			InvokeRepeating("checkNearBook", 4.00f, 0.5f);
 		}
 	}
-	//**END**
 	
-	//**START**
 	void bookPressed()
 	{
 	
@@ -54,10 +49,8 @@ public class showBook : MonoBehaviour
 	hitNumber.guiText.enabled = true;	
 	
 	}
-	//**END**
 	
 	// is the player nearr the magic book?
-	//**START**
 	void checkNearBook()
 	{
 		distanceToPlayer = Vector3.Distance(transform.position, playerBody.transform.position); //calculating distance from player
@@ -70,6 +63,5 @@ public class showBook : MonoBehaviour
 			CancelInvoke("checkNearBook");			
 		}
 	}
-	//**END**
 	
 }

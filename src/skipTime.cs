@@ -4,15 +4,12 @@ public class skipTime : MonoBehaviour
 {
 	private healthAndManaGui healthAndManaGuiScript;
 	// Use this for initialization
-	//**START**
 	void Start () 
 	{
 		healthAndManaGuiScript = GameObject.Find("playerDummy").GetComponent<healthAndManaGui>();
 	}
-	//**END**
 	
 	// Update is called once per frame
-	//**START**
 	void Update () 
 	{	//is button pressed and time is greater than 5
 		if (Input.GetMouseButtonDown(0) == true )
@@ -28,5 +25,4 @@ public class skipTime : MonoBehaviour
             }
 		}
 	}
-	//**END**
 }
