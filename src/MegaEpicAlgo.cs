@@ -101,37 +101,37 @@ public class MegaEpicAlgo : MonoBehaviour {
                 MyTile right = closestTile.right;
                 // Each step costs 1. A tile 3 steps from the target gives its neighbours 4 if they
                 // hold more.
-                int neigbourist = closestTile.distToTarget + 1;
-                if (neigbourist < right.distToTarget)
+                int neighbourDist = closestTile.distToTarget + 1;
+                if (neighbourDist < right.distToTarget)
                 {
-                    right.distToTarget = neigbourist;
+                    right.distToTarget = neighbourDist;
                 }
             }
             if (closestTile.down != null)
             {
                 MyTile down = closestTile.down;
-                int neigbourist = closestTile.distToTarget + 1;
-                if (neigbourist < down.distToTarget)
+                int neighbourDist = closestTile.distToTarget + 1;
+                if (neighbourDist < down.distToTarget)
                 {
-                    down.distToTarget = neigbourist;
+                    down.distToTarget = neighbourDist;
                 }
             }
             if (closestTile.up != null)
             {
                 MyTile up = closestTile.up;
-                int neigbourist = closestTile.distToTarget + 1;
-                if (neigbourist < up.distToTarget)
+                int neighbourDist = closestTile.distToTarget + 1;
+                if (neighbourDist < up.distToTarget)
                 {
-                    up.distToTarget = neigbourist;
+                    up.distToTarget = neighbourDist;
                 }
             }
             if (closestTile.left != null)
             {
                 MyTile left = closestTile.left;
-                int neigbourist = closestTile.distToTarget + 1;
-                if (neigbourist < left.distToTarget)
+                int neighbourDist = closestTile.distToTarget + 1;
+                if (neighbourDist < left.distToTarget)
                 {
-                    left.distToTarget = neigbourist;
+                    left.distToTarget = neighbourDist;
                 }
             }
         }

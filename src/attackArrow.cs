@@ -6,7 +6,7 @@ public class attackArrow : MonoBehaviour {
 	private monsterStatus monsterScript;
 	private int speed, damage;
 	private GameObject target;
-	private bool wasInvoekd;
+	private bool wasInvoked;
 	
     /// <summary>
     /// Must be called right after Instantiate. Start runs before the first Update and destroys the
@@ -18,7 +18,7 @@ public class attackArrow : MonoBehaviour {
         this.startPosition = startPosition;
         this.speed = speed;
         this.damage = damage;
-        wasInvoekd = true;
+        wasInvoked = true;
     }
 
 	// Use this for initialization
@@ -42,7 +42,7 @@ public class attackArrow : MonoBehaviour {
             return;
         }
 
-        if (wasInvoekd)
+        if (wasInvoked)
         {
             transform.LookAt(target.transform.position);
 

@@ -10,7 +10,7 @@ public class attackMagic : MonoBehaviour
 
 	private GameObject target;
 
-	private bool wasInvoekd;
+	private bool wasInvoked;
 
 	/// <summary>
 	/// Until this is called the projectile stays still and never deals damage.
@@ -22,7 +22,7 @@ public class attackMagic : MonoBehaviour
 		this.speed = speed;
 		this.damage = damage;
 
-		wasInvoekd = true;
+		wasInvoked = true;
 	}
 
 	private void Start()
@@ -44,7 +44,7 @@ public class attackMagic : MonoBehaviour
 			return;
 		}
 
-		if (wasInvoekd)
+		if (wasInvoked)
 		{
 			transform.LookAt(target.transform.position);
 

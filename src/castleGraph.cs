@@ -32,7 +32,7 @@ public class castleGraph : MonoBehaviour
 	RaycastHit hit;
 	public Camera my_camera; 
 	int counter;
-	float tileX, tileZ, tileWidth, tileHeigh;
+	float tileX, tileZ, tileWidth, tileHeight;
 	public int iFinale, jFinale;
 	public int numOfRealTiles; 
 	public bool readyToRock; 
@@ -53,7 +53,7 @@ public class castleGraph : MonoBehaviour
         // x = 500 with 50 tiles give a width of 10. If PivotButtomRight lies at a lower x or z,
         // the size is negative and tiles step backwards.
         tileWidth = (pivotButtomRight.transform.position.x - pivotTopLeft.transform.position.x) / sizeOfGrid;
-        tileHeigh = (pivotButtomRight.transform.position.z - pivotTopLeft.transform.position.z) / sizeOfGrid;
+        tileHeight = (pivotButtomRight.transform.position.z - pivotTopLeft.transform.position.z) / sizeOfGrid;
 
 
         for (int i = 0; i < sizeOfGrid; i++)
@@ -65,7 +65,7 @@ public class castleGraph : MonoBehaviour
                 // i walks along x and j along z. topLeft is the pivot-side corner of the tile,
                 // with y fixed at 0.
                 tileX = pivotTopLeft.transform.position.x + i * tileWidth;
-                tileZ = pivotTopLeft.transform.position.z + j * tileHeigh;
+                tileZ = pivotTopLeft.transform.position.z + j * tileHeight;
 
                 grid[i, j].topLeft.x = tileX;
 				grid[i, j].topLeft.y = 0;
@@ -96,7 +96,7 @@ public class castleGraph : MonoBehaviour
                 Vector3 fwd = transform.TransformDirection(Vector3.down);
 				Vector3 mid = new Vector3();
 				mid.x = grid[i, j].topLeft.x+(tileWidth/2);
-				mid.z = grid[i, j].topLeft.z+(tileHeigh/2); 
+				mid.z = grid[i, j].topLeft.z+(tileHeight/2); 
 				mid.y = 300; 
             	if (Physics.Raycast(mid, fwd, out hit))
             	{

@@ -11,7 +11,7 @@ public class moveMonster : MonoBehaviour {
     public float speed;
 
     private float distance;
-    private int curretDist;
+    private int currentDist;
     private castleGraph castleGraphScript;
     private MegaEpicAlgo megaEpicAlgoScript; 
     private MyTile[,] grid; 
@@ -166,7 +166,7 @@ public class moveMonster : MonoBehaviour {
                 {
                     //I am currently in the map
                     currentTile = grid[iIndex, jIndex];
-                    curretDist = currentTile.distToTarget;
+                    currentDist = currentTile.distToTarget;
                     target = currentTile.topLeft;
                     finishCalcTilePos = true;
                 }
@@ -239,32 +239,32 @@ public class moveMonster : MonoBehaviour {
             {
 
                 //check left tile
-                if (currentTile.left != null && currentTile.left.distToTarget <= curretDist)
+                if (currentTile.left != null && currentTile.left.distToTarget <= currentDist)
                 {
                     target = currentTile.left.topLeft;
                     nextTile = currentTile.left;
-                    curretDist = currentTile.left.distToTarget;
+                    currentDist = currentTile.left.distToTarget;
                 }
                 //check right tile
-                if (currentTile.right != null && currentTile.right.distToTarget <= curretDist)
+                if (currentTile.right != null && currentTile.right.distToTarget <= currentDist)
                 {
                     target = currentTile.right.topLeft;
                     nextTile = currentTile.right;
-                    curretDist = currentTile.right.distToTarget;
+                    currentDist = currentTile.right.distToTarget;
                 }
                 //check up tile
-                if (currentTile.up != null && currentTile.up.distToTarget <= curretDist)
+                if (currentTile.up != null && currentTile.up.distToTarget <= currentDist)
                 {
                     target = currentTile.up.topLeft;
                     nextTile = currentTile.up;
-                    curretDist = currentTile.up.distToTarget;
+                    currentDist = currentTile.up.distToTarget;
                 }
                 //check down tile
-                if (currentTile.down != null && currentTile.down.distToTarget <= curretDist)
+                if (currentTile.down != null && currentTile.down.distToTarget <= currentDist)
                 {
                     target = currentTile.down.topLeft;
                     nextTile = currentTile.down;
-                    curretDist = currentTile.down.distToTarget;
+                    currentDist = currentTile.down.distToTarget;
                 }
 
                 currentTile = nextTile;
@@ -557,7 +557,7 @@ public class moveMonster : MonoBehaviour {
                     dist = curDist;
                     target = grid[i,j].topLeft;
                     currentTile = grid[i,j];
-                    curretDist = currentTile.distToTarget;
+                    currentDist = currentTile.distToTarget;
                 }
             }
         }

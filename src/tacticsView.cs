@@ -7,7 +7,7 @@ using UnityEngine;
 public class tacticsView : MonoBehaviour {
 
 	//tower buttons and their scripts
-	private GameObject[] taticsButtons;
+	private GameObject[] tacticsButtons;
 	private GameObject[] upgradeButtons;
 	private GameObject[] upgradeText;
 
@@ -64,7 +64,7 @@ public class tacticsView : MonoBehaviour {
 	private healthAndManaGui healthAndManaGuiScript;
 
 	//position of tower in grid
-	private Vector3 positonClicked;
+	private Vector3 positionClicked;
 	//rotation of tower
 	private Quaternion rotationClicked;
 
@@ -76,7 +76,7 @@ public class tacticsView : MonoBehaviour {
 	{
 		// These arrays are filled once at Start, so buttons tagged later are never shown or hidden
 		// here.
-		taticsButtons = GameObject.FindGameObjectsWithTag("tactic2");
+		tacticsButtons = GameObject.FindGameObjectsWithTag("tactic2");
 		upgradeButtons = GameObject.FindGameObjectsWithTag("upgradeTower");
 		upgradeText = GameObject.FindGameObjectsWithTag("upgradeText");
 		
@@ -118,7 +118,7 @@ public class tacticsView : MonoBehaviour {
 		// The buttons start hidden only when the game is not already in tactics.
 		if(tacticsButtonScript.inTactics == false)
 		{
-			foreach(GameObject curButton in taticsButtons) 
+			foreach(GameObject curButton in tacticsButtons) 
 			{
 				curButton.guiTexture.enabled = false;
 			}
@@ -160,7 +160,7 @@ public class tacticsView : MonoBehaviour {
 			if(alreadySetTofalse == false)
 			{
 				//hide all of the buttons
-				foreach(GameObject curButton in taticsButtons) 
+				foreach(GameObject curButton in tacticsButtons) 
 				{
 					curButton.guiTexture.enabled = false;
 				}
@@ -223,7 +223,7 @@ public class tacticsView : MonoBehaviour {
 					// the tile.
 					cancelClickScript.wasCanceled = true;
 					cancelClickScriptUpgrade.wasCanceled = true;
-					GameObject tower = Instantiate(arrowTower,positonClicked,rotationClicked) as GameObject;
+					GameObject tower = Instantiate(arrowTower,positionClicked,rotationClicked) as GameObject;
 
 					//tell grid that tower exists on here
 					gridClicked.GetComponent<selectTower>().towerExists = true;
@@ -251,9 +251,9 @@ public class tacticsView : MonoBehaviour {
 					cancelClickScript.wasCanceled = true;
 					cancelClickScriptUpgrade.wasCanceled = true;
 					// The magic tower is raised 6.6 units above the tile. This changes
-					// positonClicked itself, not a copy.
-					positonClicked.y += 6.6f;
-					GameObject tower = Instantiate(magicTower,positonClicked,rotationClicked) as GameObject;
+					// positionClicked itself, not a copy.
+					positionClicked.y += 6.6f;
+					GameObject tower = Instantiate(magicTower,positionClicked,rotationClicked) as GameObject;
 					//tell grid that tower exists on here
 					gridClicked.GetComponent<selectTower>().towerExists = true;
 					gridClicked.GetComponent<selectTower>().selectedTower = tower;
@@ -279,7 +279,7 @@ public class tacticsView : MonoBehaviour {
 					orcButtonScript.wasCanceled = false;
 					cancelClickScript.wasCanceled = true;
 					cancelClickScriptUpgrade.wasCanceled = true;
-					GameObject tower = Instantiate(orcTower,positonClicked,rotationClicked) as GameObject;
+					GameObject tower = Instantiate(orcTower,positionClicked,rotationClicked) as GameObject;
 					// The orc tower is turned 180 degrees about Y relative to the tile.
 					tower.transform.Rotate(new Vector3(0,1,0), 180);
 					//tell grid that tower exists on here
@@ -425,7 +425,7 @@ public class tacticsView : MonoBehaviour {
 	private void showBuyTowerButtons()
 	{
 		//get postion for tower buy
-		positonClicked = hit.collider.gameObject.transform.position;
+		positionClicked = hit.collider.gameObject.transform.position;
 		//get rotation for tower buy
 		rotationClicked = hit.collider.gameObject.transform.rotation;
 		//give selected grid tile script info for when we click
@@ -439,7 +439,7 @@ public class tacticsView : MonoBehaviour {
 		origColor = hit.collider.gameObject.renderer.material.color;
 		hit.collider.gameObject.renderer.material.color = Color.green;
 		//show all of the buttons
-		foreach(GameObject curButton in taticsButtons) 
+		foreach(GameObject curButton in tacticsButtons) 
 		{
 			curButton.guiTexture.enabled = true;
 		}
