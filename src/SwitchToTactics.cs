@@ -15,13 +15,8 @@ public class SwitchToTactics : MonoBehaviour
     private GameObject[] grids;
     private IOCcam ioc;
 
-    /// <summary>
-    /// turnOn is always true, so the else-if branches run exactly when iocActive is true.
-    /// </summary>
     private void ToggleIOC(bool iocActive)
     {
-        bool turnOn = true;
-
         ioc.enabled = iocActive;
 
         GameObject[] objects = FindObjectsOfType(typeof(GameObject)) as GameObject[];
@@ -40,7 +35,7 @@ public class SwitchToTactics : MonoBehaviour
                     lod.UpdateValues();
                     lod.Initialize();
                 }
-                else if (iocActive == turnOn)
+                else if (iocActive)
                 {
                     lod.UpdateValues();
                     lod.Initialize();
@@ -57,7 +52,7 @@ public class SwitchToTactics : MonoBehaviour
                     light.enabled = false;
                     light.light.enabled = true;
                 }
-                else if (iocActive == turnOn)
+                else if (iocActive)
                 {
                     light.light.enabled = false;
                     light.enabled = true;

@@ -90,7 +90,7 @@ public class attackButtonScript : MonoBehaviour
 	
 	private void Update()
 	{
-		eWeaponSelected = (WeaponSelected) healthAndManaGuiScript.eWeaponSelected;
+		eWeaponSelected = healthAndManaGuiScript.eWeaponSelected;
 
 		count_T += Time.deltaTime;
 

@@ -22,7 +22,6 @@ public class castleFix : MonoBehaviour {
 	
 	    //Activate/Deactive IOCs and fake lights on CASTLE
 	    GameObject[] allGameObjects = FindObjectsOfType(typeof(GameObject)) as GameObject[];  
-	    bool ping = true; 
 	    for (int i = 0; i < allGameObjects.Length; i++)
 	    {
 	        IOClod modelMe = allGameObjects[i].GetComponent<IOClod>();
@@ -44,7 +43,7 @@ public class castleFix : MonoBehaviour {
 	                    break;
 	                case true:
 	                    {
-							if(iocActive == ping){
+							if(iocActive){
 								modelMe.UpdateValues();
 		                		modelMe.Initialize();
 								modelMe.enabled = true;
@@ -72,7 +71,7 @@ public class castleFix : MonoBehaviour {
 	                    break;
 	                case true:
 		                {
-							if(iocActive == ping){
+							if(iocActive){
 			                	lightMe.light.enabled = false;
 			                	lightMe.enabled = true;
 							}

@@ -274,10 +274,9 @@ public class moveMonster : MonoBehaviour {
 			
 			
 			
-			Vector3 temp = transform.position;
 			// The target is flattened to the monster's height, so movement and facing stay
 			// horizontal and y is left to gravity.
-			target.y = temp.y;
+			target.y = transform.position.y;
 
             //if I need to follow the player, rotate and look towards him, otherwise look forward
             if (followPlayer == true && gotToFinal == false)
