@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class moveGlobe : MonoBehaviour {
-	Vector3 touchDeltaPosition;
+	Vector3 clickPosition;
 	Vector3 beforePosition;
 	float deltaX;
 	float deltaY;
@@ -27,9 +27,9 @@ public class moveGlobe : MonoBehaviour {
 		
 		if (Input.GetMouseButtonDown(0) && guiTexture.HitTest(Input.mousePosition))
 		{
-			touchDeltaPosition = Camera.main.ScreenToViewportPoint(Input.mousePosition);
-			deltaX=touchDeltaPosition.x - beforePosition.x;
-			deltaY=touchDeltaPosition.y - beforePosition.y;
+			clickPosition = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+			deltaX=clickPosition.x - beforePosition.x;
+			deltaY=clickPosition.y - beforePosition.y;
 			vec.x=deltaX;
 			vec.y=deltaY;
 			int a=0;
